@@ -191,8 +191,9 @@ public class Boss_dasheng :  Game_Fish
 	{
 		if (isOpen) {
 			breakState = SkillBreakState.OPEN;
-			// The timer key "CloseBreak" is shared with SkillBreaked. Both timers write
-			// breakState, and whichever fires last decides the final value.
+			// The timer key "CloseBreak" is shared with SkillBreaked, and a new timer replaces the
+			// pending one of its key. So a break replaces the pending close; else the close would
+			// wipe the BREAKED state, and the next skill would not be cancelled.
 			TimerController.Instance.AddNormalTimer ("CloseBreak", time, (args) => {
 				breakState =SkillBreakState.CLOSE;
 			});
@@ -377,9 +378,9 @@ public class Boss_dasheng :  Game_Fish
 			Vector3 pos = MainCamera.ViewportToWorldPoint(vpList[0]);
 			clone.transform.DOMove (pos,duration);  //DoTween Show FishClone Move
 			vpList.RemoveAt(0);
-			// The clone gets the source's renderer list, not its own. So fenshenover on a clone
-			// swaps material and controller on the renderers of the object it was copied from.
-			fish.GetComponent<Boss_dasheng> ().renderers = GetComponentsInChildren<SkinnedMeshRenderer> ();
+			// The clone gets its own renderer list, so fenshenover on a clone changes only the
+			// clone's look.
+			fish.GetComponent<Boss_dasheng> ().renderers = clone.GetComponentsInChildren<SkinnedMeshRenderer> ();
 		}
 		AudioHelper.getInstance().PlayGameSound("sound_ds_fenshen");
         if (master != null) {
@@ -396,9 +397,9 @@ public class Boss_dasheng :  Game_Fish
 	{
 		GameObject effect = EffectMananger.SpwanEffect (effect_72b, transform);
 		effect.transform.localPosition = Vector3.zero;
-		// A fifth of the boss's y scale, divided by five again. For example, a boss with y scale 5
-		// gives an effect scale of 0.2.
-		effect.transform.localScale = (Vector3.one / 5) * transform.localScale.y / 5;
+		// A fifth of the boss's y scale, as every other DASHENG effect. For example, a boss with y
+		// scale 5 gives an effect scale of 1.
+		effect.transform.localScale = (Vector3.one / 5) * transform.localScale.y;
 		//Change Is Create InFish  direction: LocalScale OFF
 		AudioHelper.getInstance().PlayGameSound("laserAttack");
 	}
@@ -786,9 +787,9 @@ public class Boss_dasheng :  Game_Fish
 	/// leave
 	/// </summary>
 	private void leaveComplete(){
-		// Clones are removed and cannons are set before the boss itself is destroyed.
+		// Clones are removed and cannons are freed before the boss itself is destroyed.
 		AllFenShenOver ();
-		SetGunState (true);
+		SetGunState (false);
 		DestroyObject (null);
 	}
 
