@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, which can't run here: only the members that this project calls,
 // and the host's part that Unity itself plays (Host: the scene's objects and the frame loop).
 // A child's position adds its parent's position; a parent's rotation and scale are not applied.
+// Destroy acts at once, and GetComponentsInChildren includes inactive children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
