@@ -42,10 +42,13 @@ public class BYMaster : MonoBehaviour
 		data.AddField ("skillID", skillID);
 		GameServer.Emit (eventName, data);
 	}
+	/// <summary>
+	/// Sends the break to the server; the server here answers nothing, so callback is not called.
+	/// </summary>
 	public void SendSkillBreak(string eventName, string uid, Action<JSONObject> callback)
 	{
 		JSONObject data = new JSONObject ();
 		data.AddField ("uid", uid);
-		GameServer.Emit (eventName, data, callback);
+		GameServer.Emit (eventName, data);
 	}
 }

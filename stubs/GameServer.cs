@@ -1,6 +1,5 @@
 // Stand-in for the game's server: it keeps and prints each event that the client emits, with its
 // data, and answers nothing.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +7,7 @@ public static class GameServer
 {
 	public static List<KeyValuePair<string, JSONObject>> events = new List<KeyValuePair<string, JSONObject>> ();
 
-	public static void Emit(string eventName, JSONObject data, Action<JSONObject> callback = null)
+	public static void Emit(string eventName, JSONObject data)
 	{
 		events.Add (new KeyValuePair<string, JSONObject> (eventName, data));
 		Debug.Log ("server <- " + eventName + " " + data);
