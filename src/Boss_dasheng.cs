@@ -328,7 +328,7 @@ public class Boss_dasheng :  Game_Fish
 		if (effect_mao != null) {
 			effect_mao.SetActive (true);
 		}
-		GameObject eff = EffectMananger.SpwanEffect (effect_mao1, transform.position);
+		EffectMananger.SpwanEffect (effect_mao1, transform.position);
 		// Clone creation waits for the length of the "twomore" clip, so the clones appear when the
 		// animation ends.
 		waitAniFinish (dashengAni, "twomore", ()=> {
@@ -413,7 +413,7 @@ public class Boss_dasheng :  Game_Fish
         GameObject effectPrefab = FishDefine.getFish(fishtype);
         GameObject effect = ObjectPoolExtensions.Spawn(effectPrefab);
         // The effect is scaled before it is parented, so the parent's scale then multiplies it.
-        effect.transform.localScale = (Vector3.one) * FishDefine.getFishScale(fishtype);
+        effect.transform.localScale = Vector3.one * FishDefine.getFishScale(fishtype);
         effect.transform.parent = transform;
         effect.transform.localPosition = Vector3.zero;
         // Keeps the prefab's own rotation, then turns the effect 90 degrees about y to face along
