@@ -24,7 +24,7 @@ public static class BossScene
 
 		BYMaster master = new GameObject ("BYMaster").AddComponent<BYMaster> ();
 		master.mPlayers = new GameObject[2];
-		for (int i = 0; i < 2; i++) {
+		for (int i = 0; i < master.mPlayers.Length; i++) {
 			Player player = Child (master.gameObject, "Player" + i, true).AddComponent<Player> ();
 			player.id = (101 + i).ToString ();
 			player.kCannon = Child (player.gameObject, "Cannon", true).AddComponent<Cannon> ();
