@@ -3,8 +3,9 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Builds the scene, then drives the boss once through its jobs, as Unity and the game's server
-/// would, printing after each step what changed. The argument niumowang builds a NIUMOWANG boss.
+/// Builds the scene, then drives the boss once through its skills, weak point and leaving, as Unity
+/// and the game's server would, printing after each step what changed. The argument niumowang builds
+/// a NIUMOWANG boss.
 /// </summary>
 public static class Program
 {

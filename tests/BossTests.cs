@@ -10,8 +10,8 @@ using BreakState = Boss_dasheng.SkillBreakState;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// The boss's jobs, each from a new scene that the example builds. The engine stand-in is static, so
-/// the tests run one at a time.
+/// The boss's skills, weak point, voice lines and leaving, each from a new scene that the example
+/// builds. The engine stand-in is static, so the tests run one at a time.
 /// </summary>
 public class BossTests
 {
